@@ -200,17 +200,17 @@ namespace GeneXus.Programs {
 						if ( (short)parms[0] == 0 )
 						{
 						sIdx = (short)(sIdx+1);
-						stmt.SetParameter((int)(sIdx), (long)parms[3]);
+						stmt.SetParameter(sIdx, (long)parms[3]);
 						}
 						if ( (short)parms[1] == 0 )
 						{
 						sIdx = (short)(sIdx+1);
-						stmt.SetParameter((int)(sIdx), (DateTime)parms[4]);
+						stmt.SetParameter(sIdx, (DateTime)parms[4]);
 						}
 						if ( (short)parms[2] == 0 )
 						{
 						sIdx = (short)(sIdx+1);
-						stmt.SetParameter((int)(sIdx), (short)parms[5]);
+						stmt.SetParameter(sIdx, (short)parms[5]);
 						}
 						break;
 					case 1 :
@@ -231,17 +231,17 @@ namespace GeneXus.Programs {
 						if ( (short)parms[0] == 0 )
 						{
 						sIdx = (short)(sIdx+1);
-						stmt.SetParameter((int)(sIdx), (long)parms[3]);
+						stmt.SetParameter(sIdx, (long)parms[3]);
 						}
 						if ( (short)parms[1] == 0 )
 						{
 						sIdx = (short)(sIdx+1);
-						stmt.SetParameter((int)(sIdx), (DateTime)parms[4]);
+						stmt.SetParameter(sIdx, (DateTime)parms[4]);
 						}
 						if ( (short)parms[2] == 0 )
 						{
 						sIdx = (short)(sIdx+1);
-						stmt.SetParameter((int)(sIdx), (short)parms[5]);
+						stmt.SetParameter(sIdx, (short)parms[5]);
 						}
 						break;
 					case 3 :
